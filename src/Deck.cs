@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Fixed-capacity deck of rozmiar slots; filled cards are kept contiguous from index 0, with nulls
-/// only after them, and obecny is maintained by callers rather than by dodajKarte.
+/// only after them; obecny counts them, raised by dodajKarte and lowered by usunKarte.
 /// </summary>
 public class Deck : MonoBehaviour
 {
@@ -174,6 +174,7 @@ public class Deck : MonoBehaviour
             if (zawartosc[i] == null)
             {
                 zawartosc[i] = karta;
+                obecny++;
                 wynik = true;
                 break;
             }

@@ -195,21 +195,15 @@ public class DeckBulder : MonoBehaviour
     }
     public void twojDeck()
     {
+        int rozmiar = ileZaznaczono;
         if (ileZaznaczono > 0 && talia.obecny < talia.rozmiar)
         {
-            int rozmiar = ileZaznaczono;
-            // obecny is raised by the full selection count before adding, even if some cards turn
-            // out to be duplicates or do not fit.
-            talia.obecny += ileZaznaczono;
             for (int i = 0; i < rozmiar; i++)
             {
-                if (!talia.dodajKarte(zaznaczenie[i]))
-                {
-                    break;
-                }
+                talia.dodajKarte(zaznaczenie[i]);
             }
             // Always removes entry 0 because usunZaznaczenie shrinks and shifts the array each
-            // call.
+            // call, so both loops count against the copied rozmiar.
             for (int i = 0; i < rozmiar; i++)
             {
                 zaznaczenie[0].ja.color = new Color(1f, 1f, 1f);
@@ -220,7 +214,7 @@ public class DeckBulder : MonoBehaviour
         }
         else
         {
-            for (int i = 0; i < ileZaznaczono; i++)
+            for (int i = 0; i < rozmiar; i++)
             {
                 zaznaczenie[0].ja.color = new Color(1f, 1f, 1f);
                 zaznaczenie[0].zaznaczona = false;

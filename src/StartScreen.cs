@@ -113,9 +113,6 @@ public class StartScreen : MonoBehaviour
                     if (budownik.wszystkieKarty[a].kod == tempKod)
                     {
                         budownik.talia.dodajKarte(budownik.wszystkieKarty[a]);
-                        // obecny is raised even when dodajKarte rejects a duplicate or the deck is
-                        // full.
-                        budownik.talia.obecny++;
                         break;
                     }
                 }

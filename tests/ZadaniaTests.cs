@@ -145,7 +145,50 @@ public class ZadaniaTests
         Wpisz("click StworzDeck", "click customTemplate", "tap Urzad", "tap Bank", "click deckPrzycisk");
         Assert.Equal("Bank,Urzad", Zawartosc);
         Assert.False(Obiekt("Urzad").GetComponent<Karta>().zaznaczona);
-        Assert.Equal(new[] { "2", "2", "3", "0" }, new[] { "liczbaKartText", "maksymalnaAdministracja", "maksymalnyKapitał", "maksymalnaOrganizacja" }.Select(Tekst));
+        Assert.Equal(new[] { "2", "2", "3", "0" }, Zasoby);
+    }
+
+    static readonly string[] pelnyDeck = { "click StworzDeck", "click Kupcy", "tap Twierdza", "tap Zamach", "click deckPrzycisk" };
+
+    static string[] Zasoby => new[] { "liczbaKartText", "maksymalnaAdministracja", "maksymalnyKapitał", "maksymalnaOrganizacja" }.Select(Tekst).ToArray();
+
+    [Fact]
+    public void KartaBezMiejscaNieWychodziPozaDeck()
+    {
+        Wpisz(pelnyDeck);
+        Assert.DoesNotContain("Zamach", Zawartosc);
+        Assert.Contains("Twierdza", Zawartosc);
+        Assert.False(Obiekt("Zamach").GetComponent<Karta>().zaznaczona);
+        Assert.Equal(new[] { "5", "3", "4", "2" }, Zasoby);
+    }
+
+    [Fact]
+    public void OdrzuconyDuplikatNieZatrzymujeReszty()
+    {
+        Wpisz("click StworzDeck", "click customTemplate", "tap Bank", "click deckPrzycisk", "tap Bank", "tap Urzad", "click deckPrzycisk");
+        Assert.Equal("Bank,Urzad", Zawartosc);
+        Assert.Equal("2", Tekst("liczbaKartText"));
+    }
+
+    [Fact]
+    public void ZasobyZarazPoImporcie()
+    {
+        Wpisz("click StworzDeck", "click Kupcy");
+        Assert.Equal(new[] { "4", "2", "3", "2" }, Zasoby);
+        Scena.Wykonaj("click deckPrzycisk");
+        Assert.All(Enumerable.Range(0, 4), i => Assert.Equal(zielony, Obiekt("usun" + i).GetComponent<Image>().color));
+        Wpisz("clip ^A2.A2.|", "click StworzDeck", "click customTemplate", "click taktak");
+        Assert.Equal("1", Tekst("liczbaKartText"));
+    }
+
+    [Fact]
+    public void PelnyDeckCzysciCaleZaznaczenie()
+    {
+        Wpisz(pelnyDeck.Concat(new[] { "tap Zamach", "tap Szpieg", "click deckPrzycisk" }).ToArray());
+        Assert.True(Obiekt("wygladDecku").activeSelf);
+        Assert.False(Obiekt("Szpieg").GetComponent<Karta>().zaznaczona);
+        Assert.Equal(1f, Obiekt("Szpieg").GetComponent<Karta>().ja.color.b);
+        Assert.False(Obiekt("Zamach").GetComponent<Karta>().zaznaczona);
     }
 
     [Fact]
