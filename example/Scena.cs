@@ -81,6 +81,7 @@ public static class Scena
             pomoc.minusy[i] = Dodaj<Button>("minus" + i, pomoc.gameObject);
         }
         pomoc.powrot = Dodaj<Button>("powrot", pomoc.gameObject);
+        ekran.pomoc = pomoc;
 
         GameObject calosc = Obiekt("karty", null, false);
         ekran.karty = calosc;

@@ -19,6 +19,7 @@ public class StartScreen : MonoBehaviour
     public GameObject zasadyGry;
     public Button wybórZasad;
     public Button powrot;
+    public Help pomoc;
 
 
     // Start is called once before the first execution of Update after the MonoBehaviour is created
@@ -32,6 +33,8 @@ public class StartScreen : MonoBehaviour
         wybórZasad.onClick.AddListener(zasady);
         // Both buttons toggle the rules panel, so the same handler opens and closes it.
         powrot.onClick.AddListener(zasady);
+        pomocDoGry.onClick.AddListener(helpStation);
+        pomoc.powrot.onClick.AddListener(helpStation);
 
     }
 
@@ -41,9 +44,11 @@ public class StartScreen : MonoBehaviour
 
     }
 
+    // Both buttons toggle the help panel, as with the rules.
     void helpStation()
     {
-        start.gameObject.SetActive(false);
+        pomoc.gameObject.SetActive(start.activeSelf);
+        start.gameObject.SetActive(!pomoc.gameObject.activeSelf);
     }
     void tworzenieDecku()
     {

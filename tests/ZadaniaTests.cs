@@ -63,6 +63,17 @@ public class ZadaniaTests
     }
 
     [Fact]
+    public void PomocLiczyOdZeraDoPieciuIWraca()
+    {
+        Wpisz(new[] { "click pomocDoGry" }.Concat(Enumerable.Repeat("click plus0", 6)).Append("click minus1").ToArray());
+        Assert.False(Obiekt("start").activeSelf);
+        Assert.Equal(new[] { "5", "0" }, new[] { "display0", "display1" }.Select(Tekst));
+        Scena.Wykonaj("click powrot");
+        Assert.False(Obiekt("pomoc").activeSelf);
+        Assert.True(Obiekt("start").activeSelf);
+    }
+
+    [Fact]
     public void PustyDeckBezKoduWSchowku()
     {
         Wpisz("swipe 900 100", "clip abc", "click StworzDeck", "click customTemplate");
