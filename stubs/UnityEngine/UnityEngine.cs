@@ -257,7 +257,7 @@ namespace UnityEngine
             }
         }
 
-        // The touches that Input reports from now on; none ends them.
+        // The touches that Input reports from now on; Touch() with none ends them.
         public static void Touch(params Touch[] touches)
         {
             Input.dotyki = touches;
