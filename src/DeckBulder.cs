@@ -155,10 +155,7 @@ public class DeckBulder : MonoBehaviour
 
     public void dodajZaznaczenie(Karta karta)
     {
-        // The new array assigned here is discarded at once; the old selection array is kept by
-        // reference and copied into a buffer one slot larger.
-        Karta[] tymczasowe = new Karta[ileZaznaczono];
-        tymczasowe = zaznaczenie;
+        Karta[] tymczasowe = zaznaczenie;
         zaznaczenie = new Karta[ileZaznaczono + 1];
         for (int i = 0; i < ileZaznaczono; i++)
         {
@@ -271,9 +268,6 @@ public class DeckBulder : MonoBehaviour
     /// </summary>
     public void dodajDoBazy(Karta karta)
     {
-        Karta[] tymczasowa = new Karta[this.liczbaKart];
-        int[] kody = new int[this.liczbaKart];
-
         // Visibility flags are reset to all shown each time a card registers.
         this.pokazKarte = new bool[this.liczbaKart + 1];
         for (int i = 0; i < this.liczbaKart + 1; i++)
@@ -296,8 +290,8 @@ public class DeckBulder : MonoBehaviour
             id += Mathf.Pow(10, mnoznik) * wykonawanie;
         }
 
-        kody = kodyKart;
-        tymczasowa = wszystkieKarty;
+        int[] kody = kodyKart;
+        Karta[] tymczasowa = wszystkieKarty;
         int i1 = 0;
         bool dodano = false;
         wszystkieKarty = new Karta[liczbaKart + 1];
