@@ -111,13 +111,13 @@ public class DeckBulder : MonoBehaviour
         {
             // Visible cards take layout points in order, so filtered-out cards leave no holes in
             // the grid.
-            int helper = 0;
+            int pozycja = 0;
             for (int i = 0; i < liczbaKart; i++)
             {
                 if (pokazKarte[i])
                 {
-                    wszystkieKarty[i].gameObject.transform.position = miejscaNaKarty[helper];
-                    helper++;
+                    wszystkieKarty[i].gameObject.transform.position = miejscaNaKarty[pozycja];
+                    pozycja++;
                 }
             }
             for (int i = 0; i < liczbaKart; i++)
@@ -285,14 +285,14 @@ public class DeckBulder : MonoBehaviour
         for (int i = 1; i < karta.kod.Length; i++)
         {
             float mnoznik = karta.kod.Length - i - 1;
-            int wykonawanie = karta.kod[i];
-            wykonawanie -= 48;
-            id += Mathf.Pow(10, mnoznik) * wykonawanie;
+            int cyfra = karta.kod[i];
+            cyfra -= 48;
+            id += Mathf.Pow(10, mnoznik) * cyfra;
         }
 
         int[] kody = kodyKart;
         Karta[] tymczasowa = wszystkieKarty;
-        int i1 = 0;
+        int pozycja = 0;
         bool dodano = false;
         wszystkieKarty = new Karta[liczbaKart + 1];
         kodyKart = new int[liczbaKart + 1];
@@ -301,15 +301,15 @@ public class DeckBulder : MonoBehaviour
         {
             if (!dodano && kody[i] > id)
             {
-                wszystkieKarty[i1] = karta;
-                kodyKart[i1] = (int)id;
-                i1++;
+                wszystkieKarty[pozycja] = karta;
+                kodyKart[pozycja] = (int)id;
+                pozycja++;
                 dodano = true;
             }
 
-            wszystkieKarty[i1] = tymczasowa[i];
-            kodyKart[i1] = kody[i];
-            i1++;
+            wszystkieKarty[pozycja] = tymczasowa[i];
+            kodyKart[pozycja] = kody[i];
+            pozycja++;
 
         }
 
@@ -348,22 +348,22 @@ public class DeckBulder : MonoBehaviour
         miejscaNaKarty = new Vector3[liczbaPunktow + 1];
         idPunktów = new int[liczbaPunktow + 1];
 
-        int x = 0;
+        int pozycja = 0;
         bool dodano = false;
 
         for (int i = 0; i < liczbaPunktow; i++)
         {
             if (!dodano && numery[i] > punkt.nr)
             {
-                miejscaNaKarty[x] = punkt.transform.position;
-                idPunktów[x] = (int)punkt.nr;
-                x++;
+                miejscaNaKarty[pozycja] = punkt.transform.position;
+                idPunktów[pozycja] = (int)punkt.nr;
+                pozycja++;
                 dodano = true;
             }
 
-            miejscaNaKarty[x] = tymczasowa[i];
-            idPunktów[x] = numery[i];
-            x++;
+            miejscaNaKarty[pozycja] = tymczasowa[i];
+            idPunktów[pozycja] = numery[i];
+            pozycja++;
 
         }
 

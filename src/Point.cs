@@ -26,9 +26,9 @@ public class Point : MonoBehaviour
         for (int i = 1; i < mojaKarta.kod.Length; i++)
         {
             float mnoznik = mojaKarta.kod.Length - i - 1;
-            int wykonawanie = mojaKarta.kod[i];
-            wykonawanie -= 48;
-            nr += Mathf.Pow(10, mnoznik) * wykonawanie;
+            int cyfra = mojaKarta.kod[i];
+            cyfra -= 48;
+            nr += Mathf.Pow(10, mnoznik) * cyfra;
         }
 
         budownik.dodajPunkt(ja);
